@@ -1,0 +1,8 @@
+namespace Prilevo
+{
+	public enum DesignationOfWord
+	{
+		good = 0,
+		bad = 1
+	}
+}

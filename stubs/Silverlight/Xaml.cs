@@ -108,6 +108,11 @@ namespace System.Windows
             if (type == typeof(Color)) return ParseColor(text);
             if (type == typeof(Brush)) return new SolidColorBrush(ParseColor(text));
             if (type == typeof(Duration)) return new Duration(TimeSpan.Parse(text, CultureInfo.InvariantCulture));
+            if (type == typeof(Rect))
+            {
+                double[] n = text.Split(',').Select(part => double.Parse(part, CultureInfo.InvariantCulture)).ToArray();
+                return new Rect(n[0], n[1], n[2], n[3]);
+            }
             if (type.IsPrimitive) return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
             return Activator.CreateInstance(type, text);
         }

@@ -12,8 +12,12 @@ namespace Prilevo.Tests
     {
         string[] SearchFor(string term)
         {
-            PluginHost.Type(term);
-            Assert.Contains(Find<Canvas>("LayoutRoot").Children, child => child is Loading);
+            // Loading shows while the downloads run: it is looked for before they can complete, in the same work on the UI thread
+            Assert.True(PluginHost.Invoke(() =>
+            {
+                PluginHost.Type(term);
+                return Find<Canvas>("LayoutRoot").Children.Any(child => child is Loading);
+            }));
             WaitFor(() => Find<TextBlock>("message").Text == "processing complete : Search Term is [" + term + "]");
             return Field<List<Projectile>>(Page, "Projectiles").Select(p => p.Value).ToArray();
         }

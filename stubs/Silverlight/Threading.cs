@@ -14,7 +14,7 @@ namespace System.Windows.Threading
 
         readonly List<(DateTime Due, long Order, Action Work)> queue = new List<(DateTime, long, Action)>();
         long order;
-        internal bool Running = true;
+        internal volatile bool Running = true;
         internal Exception Error;
 
         internal Dispatcher() { }

@@ -43,7 +43,8 @@ namespace Prilevo.Tests
         }
 
         [Theory]
-        [InlineData("hospital", "Negative wins", "0%", "100%")]
+        [InlineData("hospital", "Negative is the winner hands down!", "0%", "100%")]
+        [InlineData("review", "Positive wins (just)", "66.7%", "33.3%")]
         [InlineData("budget", "Tie! Try again", "50%", "50%")]
         [InlineData("chess", "Nothing positive or negative found!", "0%", "0%")]
         public void ResultSaysWhichSideWon(string term, string result, string positive, string negative)

@@ -437,11 +437,11 @@ namespace Prilevo
         {
             if (proj.word.Designation == DesignationOfWord.good)
             {
-                GoodGlass.LiquidHeight += 86 / TotalMatchedWords;
+                GoodGlass.LiquidHeight += 86.0 / TotalMatchedWords;
             }
             else
             {
-                BadGlass.LiquidHeight += 86 / TotalMatchedWords;
+                BadGlass.LiquidHeight += 86.0 / TotalMatchedWords;
             }
         }
         void GenerateSkyBurst(Projectile proj, Trajectory tj)
@@ -537,6 +537,7 @@ namespace Prilevo
 
             if (diff < 0)
                 winner = "Negative";
+            diff = Math.Abs(diff);
             if (diff > 25)
                 modifier = "wins (just)";
             if (diff > 50)

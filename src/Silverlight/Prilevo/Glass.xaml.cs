@@ -45,9 +45,9 @@ namespace Prilevo
             }
         }
 
-        public void SetResutls(string percent, string label)
+        public void SetResults(string percent, string label)
         {
-            SetResutls(percent, label, 0.0);
+            SetResults(percent, label, 0.0);
         }
 
         // how many consecutive times it has been this percentage or higher for the detect
@@ -57,7 +57,7 @@ namespace Prilevo
         }
 
         // used to change the result
-        public void SetResutls(string percent, string label, double offset)
+        public void SetResults(string percent, string label, double offset)
         {
             DisplayMessage.Text = label;
 

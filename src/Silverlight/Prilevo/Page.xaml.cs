@@ -53,7 +53,7 @@ namespace Prilevo
         {
             InitializeComponent();
 
-            SearchScreenPage.SearchReady_Event+= new SearchScreen.SearchReady_EventHandler(SearchScreenPage_MouseUp_Event);
+            SearchScreenPage.SearchReady_Event+= new SearchScreen.SearchReady_EventHandler(SearchScreenPage_SearchReady_Event);
             SpeedJogWheel.Update_Event+= new JogWheel.Update_EventHandler(SpeedJogWheel_Update_Event);
 
             tracker.Interval = new TimeSpan(0, 0, 0, 0, Delay); tracker.Tick += new EventHandler(tracker_Tick);
@@ -72,7 +72,7 @@ namespace Prilevo
             SpewMax = 10- 10*((JogWheel)sender).Range;
         }
 
-        private void SearchScreenPage_MouseUp_Event(object sender, MouseButtonEventArgs e)
+        private void SearchScreenPage_SearchReady_Event(object sender, MouseButtonEventArgs e)
         {
            SearchTerm =  (string) (sender);
            InitiateSearch();
@@ -481,8 +481,8 @@ namespace Prilevo
             RemoveProjectiles();
 
             Projectiles.Clear();
-            GoodGlass.SetResutls("", "");
-            BadGlass.SetResutls("", "");
+            GoodGlass.SetResults("", "");
+            BadGlass.SetResults("", "");
 
             ResultLabel.Text = "";
 
@@ -528,8 +528,8 @@ namespace Prilevo
             if (double.IsNaN(good)) good = 0;
             if (double.IsNaN(bad)) bad = 0;
 
-            GoodGlass.SetResutls(good.ToString()  + "%", "Positive", 23);
-            BadGlass.SetResutls(bad.ToString() + "%", "Negative", 15);
+            GoodGlass.SetResults(good.ToString()  + "%", "Positive", 23);
+            BadGlass.SetResults(bad.ToString() + "%", "Negative", 15);
 
             string winner = "Positive";
             string modifier = "wins";

@@ -53,7 +53,7 @@ namespace Prilevo
         // how many consecutive times it has been this percentage or higher for the detect
         public double GetPercentage(double total)
         {
-            return System.Math.Round(count / total * 100, 1);
+            return Math.Round(count / total * 100, 1);
         }
 
         // used to change the result

@@ -37,10 +37,8 @@ namespace Prilevo
 
             Point p = e.GetPosition(this);
 
-            Point main_offset = e.GetPosition(FingerDepression);
-
             double theta = Math.Atan2(p.Y - 70.0, p.X - 70.0);
-            double degrees = theta * 57.29577951308232;
+            double degrees = theta * (180 / Math.PI);
 
             degrees += 90;
 

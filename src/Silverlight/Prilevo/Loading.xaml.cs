@@ -44,7 +44,7 @@ namespace Prilevo
                 dblAngle.From = 0;
                 dblAngle.To = 360;
                 dblAngle.Duration = new Duration(new TimeSpan(0, 0, 0, 0, stagger));
-                Storyboard.SetTarget(dblAngle, (RotateTransform)b.RenderTransform);
+                Storyboard.SetTarget(dblAngle, b.RenderTransform);
                 Storyboard.SetTargetProperty(dblAngle, new PropertyPath("(Angle)"));
 
                 stbSpin.Children.Add(dblAngle);

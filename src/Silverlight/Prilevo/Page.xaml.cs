@@ -85,18 +85,16 @@ namespace Prilevo
         #region SEARCH & FIRE
         public void InitiateSearch()
         {
-            String STR = SearchTerm + SEARCHAUG;
-
             NumLoaded = 0;
 
             // GET THE SEARCH RESULTS
 
-            System.Net.WebClient webclient = new System.Net.WebClient();
+            WebClient webclient = new WebClient();
             webclient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(webclient_DownloadStringCompleted);
-            webclient.DownloadStringAsync(new Uri(String.Format("{0}?AppId={1}&Query={2}&Sources={3}&{3}.Count={4}", SEARCHAPIURL, LIVEAPPID, Uri.EscapeDataString(STR), SEARCHAPISOURCE, SEARCHAPICOUNT)));
+            webclient.DownloadStringAsync(new Uri(String.Format("{0}?AppId={1}&Query={2}&Sources={3}&{3}.Count={4}", SEARCHAPIURL, LIVEAPPID, Uri.EscapeDataString(SearchTerm + SEARCHAUG), SEARCHAPISOURCE, SEARCHAPICOUNT)));
 
 
-            //GET THEN WORD WEIGHTS
+            //GET THE WORD WEIGHTS
 
             if (Words.Count < 0) return;
 
@@ -115,7 +113,7 @@ namespace Prilevo
         {
             if (e.Error == null)
             {
-                if (e.Result.ToString().IndexOf("m6bnf7F%m&9") > 0)
+                if (e.Result.IndexOf("m6bnf7F%m&9") > 0)
                     processWordsXML(e.Result);
                 else
                     processResultXML(e.Result);
@@ -142,7 +140,7 @@ namespace Prilevo
                 DesignationOfWord designation = DesignationOfWord.bad;
                 if (item.designation.ToString().IndexOf("good") > -1)
                     designation = DesignationOfWord.good;
-               Words.Add(new Word( item.value.ToString(), designation));
+               Words.Add(new Word( item.value, designation));
             }
 
             NumLoaded++;
@@ -199,7 +197,7 @@ namespace Prilevo
 
             for (int i = 0; i < stringParts.Length; i++)
             {
-                string word = (string)(stringParts[i]);
+                string word = stringParts[i];
                 if (word.Length > 2)
                 {
                     Projectiles.Add(new Projectile(word, InPlay,
@@ -245,7 +243,7 @@ namespace Prilevo
 
                 pos++;
             }
-            Bar.Width = ((double)NumCurrent / (double)NumOfAll) * 200;
+            Bar.Width = ((double)NumCurrent / NumOfAll) * 200;
 
 
             if (endOfList) return;
@@ -446,9 +444,7 @@ namespace Prilevo
         }
         void GenerateSkyBurst(Projectile proj, Trajectory tj)
         {
-            char[] charArrray = proj.Value.ToCharArray();
-
-            foreach (char c in charArrray)
+            foreach (char c in proj.Value)
             {
                 Projectiles.Insert (0, new Projectile(c.ToString(), InPlay, tj.Pos));
                 InPlay++;
